@@ -1,0 +1,19 @@
+namespace spsyn{
+	/// <summary>
+	/// Speech text.
+	/// テキスト読み上げに用いるクラス。
+	/// イメージとしては
+	/// ("こんにちは", SpeechTextOption.TEXT, 0) みたいな感じで使う
+	/// </summary>
+	internal class SpeechText{
+		public string text;
+		public SpeechTextOption option;
+		public int val;
+		public SpeechText() : this("", SpeechTextOption.TEXT, 0){
+		}
+		// initialize
+		public SpeechText(string val1, SpeechTextOption val2, int val3){
+			text = val1; option = val2; val = val3;
+		}
+	}
+}
