@@ -18,7 +18,7 @@ namespace spsyn
 
             if (args.Length >= 3 && args[0] == "sound")
             {
-                // TEXT <text> | SSML <markup> | BREAK <seconds> pairs
+                // TEXT <text> | SSML <markup> | BREAK <milliseconds> pairs
                 List<SpeechText> texts = new List<SpeechText>();
                 for (int i = 3; i + 1 < args.Length; i += 2)
                 {
@@ -41,7 +41,7 @@ namespace spsyn
             }
 
             Console.WriteLine("usage: spsyn list <voices.txt>");
-            Console.WriteLine("       spsyn sound <SAPI:name|SPPL:name> <output.wav> [TEXT <text> | SSML <markup> | BREAK <seconds>]...");
+            Console.WriteLine("       spsyn sound <SAPI:name|SPPL:name> <output.wav> [TEXT <text> | SSML <markup> | BREAK <milliseconds>]...");
         }
     }
 }

@@ -111,7 +111,7 @@ namespace spsyn
 		                    }
 							if (itm.option == SpeechTextOption.BREAK && itm.val != 0)
 							{
-								TimeSpan ts = new TimeSpan(0, 0, itm.val);
+								TimeSpan ts = new TimeSpan(0, 0, 0, 0, itm.val);
 								builder.AppendBreak(ts);
 							}
 						}

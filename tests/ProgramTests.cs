@@ -25,13 +25,14 @@ namespace spsyn
             string plain = Path.GetTempFileName();
             string full = Path.GetTempFileName();
             Program.Main(new[] { "sound", engine + "English_(America)", plain, "TEXT", "Hello" });
-            Program.Main(new[] { "sound", engine + "English_(America)", full, "TEXT", "Hello", "BREAK", "1", "SSML", "<emphasis>world</emphasis>" });
+            Program.Main(new[] { "sound", engine + "English_(America)", full, "TEXT", "Hello", "BREAK", "1000", "SSML", "<emphasis>world</emphasis>" });
             long plainLength = new FileInfo(plain).Length;
             long fullLength = new FileInfo(full).Length;
             File.Delete(plain);
             File.Delete(full);
-            // longer by more than the one second break alone (22050 Hz, 16 bit, mono)
+            // longer by more than the one second break alone (22050 Hz, 16 bit, mono), and not by a thousand seconds
             Assert.True(fullLength > plainLength + 44100, plainLength + " then " + fullLength);
+            Assert.True(fullLength < plainLength + 4 * 44100, plainLength + " then " + fullLength);
         }
 
         [Fact]
