@@ -12,8 +12,8 @@ namespace spsyn{
 		public SpeechText() : this("", SpeechTextOption.TEXT, 0){
 		}
 		// initialize
-		public SpeechText(string val1, SpeechTextOption val2, int val3){
-			text = val1; option = val2; val = val3;
+		public SpeechText(string text, SpeechTextOption option, int val){
+			this.text = text; this.option = option; this.val = val;
 		}
 	}
 }
