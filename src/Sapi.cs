@@ -77,11 +77,9 @@ namespace spsyn
 
 		public void makeSound(string voicename, List<SpeechText> texts, string outputfilename)
         {
-        	bool is_voice;
 			CultureInfo ci = null;
 
-        	is_voice = getCulture(voicename, ref ci);
-			if (!is_voice)
+			if (!getCulture(voicename, ref ci))
 			{
 				File.Delete(outputfilename);
 				return;
@@ -111,8 +109,7 @@ namespace spsyn
 		                    }
 							if (itm.option == SpeechTextOption.BREAK && itm.val != 0)
 							{
-								TimeSpan ts = new TimeSpan(0, 0, 0, 0, itm.val);
-								builder.AppendBreak(ts);
+								builder.AppendBreak(new TimeSpan(0, 0, 0, 0, itm.val));
 							}
 						}
 	                }
